@@ -43,7 +43,7 @@ public class VicinityCheck : MonoBehaviour
 		
 		dist = Vector3.Distance(player.transform.position, transform.position);
 		Vector3 targetDir = transform.position - player.transform.position;   
-		float angle = Vector3.Angle(-transform.forward, targetDir);  
+		float angle = Vector3.Angle(transform.forward, targetDir);  
 		// Flips the direction of travel when the player is close and within 100 degrees of the
 		// animal's rear. The move call below sets istween in the same frame, so this flips once
 		// per scare.
