@@ -291,7 +291,7 @@ namespace UnityEngine
 		public static float timeSinceLevelLoad { get { return (float)now; } }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{

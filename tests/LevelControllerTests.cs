@@ -3,6 +3,15 @@ using Xunit;
 
 public class LevelControllerTests : LevelTest
 {
+	static Level Kill(string scene, int killCount, float seconds)
+	{
+		Level level = new Level(scene, false);
+		level.Play("wait 0.1");
+		level.Play("send LevelController setKilledValue " + killCount);
+		level.Wait(seconds);
+		return level;
+	}
+
 	[Theory]
 	[InlineData("L4", 4)]
 	[InlineData("Menu", 7)]
@@ -16,12 +25,9 @@ public class LevelControllerTests : LevelTest
 	[Fact]
 	public void StageCompleteUnlocksTheNextAndShowsLevelCompleteAfterThreeSeconds()
 	{
-		Level level = new Level("L1", false);
-		level.Play("wait 0.1");
-		level.Play("send LevelController setKilledValue 2");
+		Level level = Kill("L1", 2, 2.8f);
 		Assert.Equal(2, StaticVariables.unlockedLevel);
 		Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevel"));
-		level.Play("wait 2.8");
 		Assert.False(level.levelComplete.activeSelf);
 		level.Play("wait 0.2");
 		string time = Text("TimeText");
@@ -36,10 +42,7 @@ public class LevelControllerTests : LevelTest
 	public void StageEightCompletesAfterTwoSeconds()
 	{
 		StaticVariables.unlockedLevel = 8;
-		Level level = new Level("L8", false);
-		level.Play("wait 0.1");
-		level.Play("send LevelController setKilledValue 4");
-		level.Play("wait 2.1");
+		Level level = Kill("L8", 4, 2.1f);
 		Assert.True(level.levelComplete.activeSelf);
 		Assert.Equal(9, StaticVariables.unlockedLevel);
 	}
@@ -48,10 +51,7 @@ public class LevelControllerTests : LevelTest
 	public void LastStageCompletesTheGameWithoutUnlockOrNextButton()
 	{
 		StaticVariables.unlockedLevel = 10;
-		Level level = new Level("L10", false);
-		level.Play("wait 0.1");
-		level.Play("send LevelController setKilledValue 4");
-		level.Play("wait 3.1");
+		Level level = Kill("L10", 4, 3.1f);
 		Assert.Equal(10, StaticVariables.unlockedLevel);
 		Assert.True(StaticVariables.isGameComplete);
 		Assert.True(level.levelComplete.activeSelf);
@@ -64,10 +64,7 @@ public class LevelControllerTests : LevelTest
 	public void ReplayingAnEarlierStageUnlocksNothing()
 	{
 		StaticVariables.unlockedLevel = 3;
-		Level level = new Level("L2", false);
-		level.Play("wait 0.1");
-		level.Play("send LevelController setKilledValue 3");
-		level.Play("wait 3.1");
+		Level level = Kill("L2", 3, 3.1f);
 		Assert.Equal(3, StaticVariables.unlockedLevel);
 		Assert.True(level.levelComplete.activeSelf);
 	}
@@ -75,9 +72,7 @@ public class LevelControllerTests : LevelTest
 	[Fact]
 	public void KillsCountOnlyAtTheTargetInTheSceneOfTheCurrentLevel()
 	{
-		Level level = new Level("L2", false);
-		level.Play("wait 0.1");
-		level.Play("send LevelController setKilledValue 2");
+		Level level = Kill("L2", 2, 0);
 		StaticVariables.currentLevel = 3;
 		level.Play("send LevelController setKilledValue 3");
 		level.Play("wait 3.1");
