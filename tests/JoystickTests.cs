@@ -9,6 +9,23 @@ public class JoystickTests : LevelTest
 		Application.PlayFrame(Level.FrameTime);
 	}
 
+	// Takes the stick at rest and drags it straight up, as far as it goes.
+	static Level Dragged(bool touch)
+	{
+		Level level = new Level("L1", touch);
+		level.Down(0.13f, 0.2f);
+		level.Move(0.13f, 0.3f);
+		return level;
+	}
+
+	static void AssertReleasedOnUp(Level level)
+	{
+		level.Up();
+		Assert.Equal(0.2f, level.knob.transform.position.y);
+		Assert.False(StaticVariables.isHorseMoving);
+		Assert.Equal((int)PlayerJoyStick.LeopardControls.idle, Controls(level));
+	}
+
 	[Fact]
 	public void TouchStickTurnsAndMovesThePlayerAndReturnsOnRelease()
 	{
@@ -21,10 +38,7 @@ public class JoystickTests : LevelTest
 		Assert.True(level.player.transform.forward.x > 0.3f);
 		Assert.True(level.player.transform.position.magnitude > 0.8f);
 		Assert.Equal((int)PlayerJoyStick.LeopardControls.run, Controls(level));
-		level.Up();
-		Assert.Equal(0.2f, level.knob.transform.position.y);
-		Assert.False(StaticVariables.isHorseMoving);
-		Assert.Equal((int)PlayerJoyStick.LeopardControls.idle, Controls(level));
+		AssertReleasedOnUp(level);
 	}
 
 	[Fact]
@@ -48,10 +62,8 @@ public class JoystickTests : LevelTest
 	[Fact]
 	public void PauseKeepsTheTouchStickStill()
 	{
-		Level level = new Level("L1", true);
 		StaticVariables.game_Pause = true;
-		level.Down(0.13f, 0.2f);
-		level.Move(0.13f, 0.3f);
+		Level level = Dragged(true);
 		level.Wait(1);
 		Assert.Equal(0f, level.player.transform.position.z);
 		Assert.Equal(0.2f, level.knob.transform.position.y);
@@ -71,10 +83,7 @@ public class JoystickTests : LevelTest
 		level.Wait(1);
 		Assert.True(level.player.transform.position.z > 0.9f);
 		Assert.True(StaticVariables.isHorseMoving);
-		level.Up();
-		Assert.Equal(0.2f, level.knob.transform.position.y);
-		Assert.False(StaticVariables.isHorseMoving);
-		Assert.Equal((int)PlayerJoyStickMouse.LeopardControls.idle, Controls(level));
+		AssertReleasedOnUp(level);
 	}
 
 	[Fact]
@@ -99,10 +108,8 @@ public class JoystickTests : LevelTest
 	[InlineData(false)]
 	public void JumpPlaysAndSpeedsUpUntilJumpOver(bool touch)
 	{
-		Level level = new Level("L1", touch);
+		Level level = Dragged(touch);
 		AudioSource jumpSound = GameObject.Find("HUDCamera").GetComponent<MusicSoundState>().sounds[1];
-		level.Down(0.13f, 0.2f);
-		level.Move(0.13f, 0.3f);
 		level.Jump();
 		Assert.Equal((int)PlayerJoyStick.LeopardControls.jump, Controls(level));
 		Assert.Equal(touch, jumpSound.isPlaying);
@@ -129,9 +136,7 @@ public class JoystickTests : LevelTest
 	[Fact]
 	public void JumpEndsOnceLeoJumpIsNinetyPercentPlayed()
 	{
-		Level level = new Level("L1", true);
-		level.Down(0.13f, 0.2f);
-		level.Move(0.13f, 0.3f);
+		Level level = Dragged(true);
 		level.Jump();
 		Animator animator = level.player.GetComponent<Animator>();
 		animator.stateName = "leoJump";
@@ -145,9 +150,7 @@ public class JoystickTests : LevelTest
 	[InlineData(false)]
 	public void AnimationLockKeepsTheStickFromSwitchingToIdle(bool touch)
 	{
-		Level level = new Level("L1", touch);
-		level.Down(0.13f, 0.2f);
-		level.Move(0.13f, 0.3f);
+		Level level = Dragged(touch);
 		level.Play("send Joystick setAnimationState false");
 		level.Up();
 		Assert.Equal((int)PlayerJoyStick.LeopardControls.run, Controls(level));
