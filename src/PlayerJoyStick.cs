@@ -29,6 +29,7 @@ public class PlayerJoyStick : MonoBehaviour
 	
 	
 	private int touchToWatch = -1;
+	private int fingerToWatch = -1;
 	Vector3 joystickOrigionalpos;
 	Vector3 joyDelta;
 	Transform joyTrans;
@@ -99,8 +100,8 @@ public class PlayerJoyStick : MonoBehaviour
 		if (StaticVariables.game_Pause)
 			return;
 		
-		// Looks for a touch only when none is held. touchToWatch keeps the index of the first
-		// touch that hits the knob's GUITexture.
+		// Looks for a touch only when none is held. touchToWatch keeps the index, and fingerToWatch
+		// the fingerId, of the first touch that hits the knob's GUITexture.
 		if (Input.touchCount > 0 && !isJoyStickTouched) // Control the JoyStick- used on all plaftofrms for multitouch
 		{
 			for (int i = 0; i < Input.touchCount; i++) {
@@ -112,6 +113,7 @@ public class PlayerJoyStick : MonoBehaviour
 					if (guiTexture.HitTest(Input.GetTouch(i).position)) {
 						isJoyStickTouched = true;
 						touchToWatch = i;
+						fingerToWatch = Input.GetTouch(i).fingerId;
 						break;
 					}
 				}
@@ -130,8 +132,15 @@ public class PlayerJoyStick : MonoBehaviour
 			runIdleAnim();
 			print("JoystickTouch");
 		}
+		else if (isJoyStickTouched) {
+			// An earlier finger lifting shifts the touches down the list, so the held finger is found
+			// again by its fingerId. While that finger is off the screen the knob stays where it is.
+			touchToWatch = -1;
+			for (int i = 0; i < Input.touchCount; i++)
+				if (Input.GetTouch(i).fingerId == fingerToWatch) touchToWatch = i;
+		}
 		
-		if (isJoyStickTouched) {
+		if (isJoyStickTouched && touchToWatch >= 0) {
 			
 				if (Input.GetTouch(0).position.x < Screen.width)
 				{

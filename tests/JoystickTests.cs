@@ -60,6 +60,20 @@ public class JoystickTests : LevelTest
 	}
 
 	[Fact]
+	public void TouchStickFollowsItsFingerWhenAnEarlierFingerLifts()
+	{
+		Level level = new Level("L1", true);
+		Touch other = new Touch { position = new Vector2(400, 300), fingerId = 0, phase = TouchPhase.Began };
+		Touch knob = new Touch { position = new Vector2(104, 96), fingerId = 1, phase = TouchPhase.Began };
+		Frame(other, knob);
+		other.phase = TouchPhase.Ended;
+		Frame(other, knob);
+		knob.position = new Vector2(104, 144);
+		Frame(knob);
+		Assert.Equal(0.25f, level.knob.transform.position.y, 4);
+	}
+
+	[Fact]
 	public void PauseKeepsTheTouchStickStill()
 	{
 		StaticVariables.game_Pause = true;
@@ -99,6 +113,7 @@ public class JoystickTests : LevelTest
 		Assert.Equal((int)PlayerJoyStickMouse.LeopardControls.run, Controls(level));
 		knob.phase = TouchPhase.Ended;
 		Frame(knob);
+		Assert.False(StaticVariables.isHorseMoving);
 		Assert.Equal((int)PlayerJoyStickMouse.LeopardControls.idle, Controls(level));
 		Assert.Equal(0.2f, level.knob.transform.position.y);
 	}
