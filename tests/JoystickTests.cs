@@ -18,6 +18,17 @@ public class JoystickTests : LevelTest
 		return level;
 	}
 
+	// A finger away from the knob and then one on it; the first one lifts.
+	static Touch KnobFingerAfterAnEarlierOneLifts()
+	{
+		Touch other = new Touch { position = new Vector2(400, 300), fingerId = 7, phase = TouchPhase.Began };
+		Touch knob = new Touch { position = new Vector2(104, 116), fingerId = 5, phase = TouchPhase.Began };
+		Frame(other, knob);
+		other.phase = TouchPhase.Ended;
+		Frame(other, knob);
+		return knob;
+	}
+
 	static void AssertReleasedOnUp(Level level)
 	{
 		level.Up();
@@ -63,11 +74,7 @@ public class JoystickTests : LevelTest
 	public void TouchStickFollowsItsFingerWhenAnEarlierFingerLifts()
 	{
 		Level level = new Level("L1", true);
-		Touch other = new Touch { position = new Vector2(400, 300), fingerId = 0, phase = TouchPhase.Began };
-		Touch knob = new Touch { position = new Vector2(104, 96), fingerId = 1, phase = TouchPhase.Began };
-		Frame(other, knob);
-		other.phase = TouchPhase.Ended;
-		Frame(other, knob);
+		Touch knob = KnobFingerAfterAnEarlierOneLifts();
 		knob.position = new Vector2(104, 144);
 		Frame(knob);
 		Assert.Equal(0.25f, level.knob.transform.position.y, 4);
@@ -105,11 +112,7 @@ public class JoystickTests : LevelTest
 	{
 		Application.platform = RuntimePlatform.Android;
 		Level level = new Level("L1", false);
-		Touch other = new Touch { position = new Vector2(400, 300), fingerId = 7, phase = TouchPhase.Began };
-		Touch knob = new Touch { position = new Vector2(104, 116), fingerId = 5, phase = TouchPhase.Began };
-		Frame(other, knob);
-		other.phase = TouchPhase.Ended;
-		Frame(other, knob);
+		Touch knob = KnobFingerAfterAnEarlierOneLifts();
 		Assert.Equal((int)PlayerJoyStickMouse.LeopardControls.run, Controls(level));
 		knob.phase = TouchPhase.Ended;
 		Frame(knob);
