@@ -61,7 +61,7 @@ public class VicinityCheck : MonoBehaviour
 		}
 		else if(orientChange)
 		{
- 			moveAnimalRevesrse();
+ 			moveAnimalReverse();
 		}
 			
 		
@@ -128,7 +128,7 @@ public class VicinityCheck : MonoBehaviour
 	
 	
 	
-	void moveAnimalRevesrse()
+	void moveAnimalReverse()
 	{
 		
 		
