@@ -30,7 +30,7 @@ public class PlayerJoyStick : MonoBehaviour
 	
 	private int touchToWatch = -1;
 	private int fingerToWatch = -1;
-	Vector3 joystickOrigionalpos;
+	Vector3 joystickOriginalPos;
 	Vector3 joyDelta;
 	Transform joyTrans;
 	private bool isJoyStickTouched;
@@ -66,7 +66,7 @@ public class PlayerJoyStick : MonoBehaviour
 	
 		// Rest position of the knob. On release the knob returns here, and every drag offset is
 		// measured from it.
-		joystickOrigionalpos = transform.position;
+		joystickOriginalPos = transform.position;
 		controller = player.gameObject.GetComponent<CharacterController>();
 		
 		jumpButton.GetComponent<DialogButton>().TouchDown_Click_Event+= JumpButtonFunction;
@@ -126,7 +126,7 @@ public class PlayerJoyStick : MonoBehaviour
 			isJoyStickTouched = false;
 			// Released only once every finger is up. The knob snaps back, the moving flag clears
 			// and idle plays.
-			joyTrans.position = joystickOrigionalpos;
+			joyTrans.position = joystickOriginalPos;
 			touchToWatch = -1;
 			StaticVariables.isHorseMoving = false;
 			runIdleAnim();
@@ -149,7 +149,7 @@ public class PlayerJoyStick : MonoBehaviour
 				moveHorseWithRotation();
 			} else {
 				isJoyStickTouched = false;
-				joyTrans.position = joystickOrigionalpos;
+				joyTrans.position = joystickOriginalPos;
 				runIdleAnim();
 			}
 		}
@@ -166,13 +166,13 @@ public class PlayerJoyStick : MonoBehaviour
 
 		// The offset from rest is clamped to maxJoyDelta. With 0.05, a drag of (0.06, 0.08),
 		// length 0.1, leaves the knob at rest + (0.03, 0.04).
-		Vector3 tempPos = Vector3.ClampMagnitude(new Vector3(h - joystickOrigionalpos.x, v - joystickOrigionalpos.y, 0), maxJoyDelta) + joystickOrigionalpos;
+		Vector3 tempPos = Vector3.ClampMagnitude(new Vector3(h - joystickOriginalPos.x, v - joystickOriginalPos.y, 0), maxJoyDelta) + joystickOriginalPos;
 		// Horizontal drag goes into z, which drives turning.
-		joyDelta = new Vector3(-1 * (tempPos.y - joystickOrigionalpos.y), 0, tempPos.x - joystickOrigionalpos.x);
-		distanceSpeed = Vector3.Distance(tempPos, joystickOrigionalpos);
+		joyDelta = new Vector3(-1 * (tempPos.y - joystickOriginalPos.y), 0, tempPos.x - joystickOriginalPos.x);
+		distanceSpeed = Vector3.Distance(tempPos, joystickOriginalPos);
 		
 		// Backward only when the knob is below rest and its x lies between 0.12 and 0.15.
-		if (transform.position.y < joystickOrigionalpos.y)
+		if (transform.position.y < joystickOriginalPos.y)
 		{
 			if (transform.position.x > 0.12f)
 			{

@@ -30,7 +30,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 	
 	int animIndex = 3;
 	 
-	Vector3 joystickOrigionalpos;
+	Vector3 joystickOriginalPos;
 	Vector3 joyDelta;
 	Transform joyTrans;
 	
@@ -65,7 +65,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 		
 		joyTrans = transform;
 
-		joystickOrigionalpos = transform.position;
+		joystickOriginalPos = transform.position;
 		controller = player.GetComponent<CharacterController>();
 		
 		jumpButton.GetComponent<DialogButton>().TouchDown_Click_Event+= JumpButtonFunction;
@@ -124,7 +124,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 					// so no finger matches.
 					if (Input.GetTouch(i).fingerId == fingerId) {
 						isJoyStickTouched = false;
-						joyTrans.position = joystickOrigionalpos;
+						joyTrans.position = joystickOriginalPos;
 						fingerId = -1;
 						StaticVariables.isHorseMoving = false;
 						runIdleAnim();
@@ -146,7 +146,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 			{
 				 
 				isJoyStickTouched = false;
-				joyTrans.position = joystickOrigionalpos;
+				joyTrans.position = joystickOriginalPos;
 				StaticVariables.isHorseMoving = false;
 				runIdleAnim();
 			}
@@ -162,7 +162,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 			else
 			{
 				isJoyStickTouched = false;
-			joyTrans.position = joystickOrigionalpos;
+			joyTrans.position = joystickOriginalPos;
 			runIdleAnim();
 			}
 		}
@@ -184,13 +184,13 @@ public class PlayerJoyStickMouse : MonoBehaviour
 
 		// The drag offset is clamped to maxJoyDelta. A 0.1 drag at (0.06, 0.08) leaves the knob
 		// 0.05 from rest at (0.03, 0.04).
-		Vector3 tempPos = Vector3.ClampMagnitude(new Vector3(h - joystickOrigionalpos.x, v - joystickOrigionalpos.y, 0), maxJoyDelta) + joystickOrigionalpos;
+		Vector3 tempPos = Vector3.ClampMagnitude(new Vector3(h - joystickOriginalPos.x, v - joystickOriginalPos.y, 0), maxJoyDelta) + joystickOriginalPos;
 		// Horizontal drag becomes the z value that turns the player.
-		joyDelta = new Vector3(-1 * (tempPos.y - joystickOrigionalpos.y), 0, tempPos.x - joystickOrigionalpos.x);
-		distanceSpeed = Vector3.Distance(tempPos, joystickOrigionalpos);
+		joyDelta = new Vector3(-1 * (tempPos.y - joystickOriginalPos.y), 0, tempPos.x - joystickOriginalPos.x);
+		distanceSpeed = Vector3.Distance(tempPos, joystickOriginalPos);
 		 
 		// Backward only when the knob is below rest with x between 0.12 and 0.15.
-		if (transform.position.y < joystickOrigionalpos.y)
+		if (transform.position.y < joystickOriginalPos.y)
 		{
 			if (transform.position.x > 0.12f)
 			{
